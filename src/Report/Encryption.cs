@@ -1,0 +1,75 @@
+using System;
+using System.Text;
+using System.Security.Cryptography;
+
+namespace LormeDor.Plugin.Back.Report
+{
+    public class Encryption
+    {
+        /// <summary>
+        /// Returns null when either the login or the password is null or empty, so callers must
+        /// handle a null result.
+        /// </summary>
+        public static string Encrypt(string Login, string Password) // шифрует пароль
+        {
+
+            if (string.IsNullOrEmpty(Password))
+            {
+                return null;
+            }
+            if (string.IsNullOrEmpty(Login))
+            {
+                return null;
+            }
+            // The entropy mixes the login, machine name and Windows user name, so decryption
+            // succeeds only with the same login, on the same machine, under the same user.
+            byte[] entropy = GetEntropy("LormeDor" + Login + Environment.MachineName + Environment.UserName);
+            Password = Convert.ToBase64String(ProtectedData.Protect(Encoding.UTF8.GetBytes(Password), entropy, DataProtectionScope.LocalMachine));
+            return Password;
+        }
+
+        /// <summary>
+        /// Returns null for empty input, invalid Base64 or a failed unprotect, so a wrong login
+        /// cannot be told apart from corrupt data.
+        /// </summary>
+        public static string Decrypt(string Login, string Password)  // дешифрует пароль
+        {
+            byte[] decrypted = null;
+            if (string.IsNullOrEmpty(Password))
+            {
+                return null;
+            }
+            if (string.IsNullOrEmpty(Login))
+            {
+                return null;
+            }
+
+            byte[] base64decoded = null;
+            try
+            {
+                base64decoded = Convert.FromBase64String(Password);
+            }
+            catch (Exception)
+            {
+                return null;
+            }
+            byte[] entropy = GetEntropy("LormeDor" + Login + Environment.MachineName + Environment.UserName);
+            try
+            {
+                decrypted = ProtectedData.Unprotect(base64decoded, entropy, DataProtectionScope.LocalMachine);
+            }
+            catch (Exception)
+            {
+                return null;
+            }
+            Password = Encoding.UTF8.GetString(decrypted);
+            return Password;
+        }
+
+        private static byte[] GetEntropy(string EntropyString)
+        {
+
+            return MD5.Create().ComputeHash(Encoding.UTF8.GetBytes(EntropyString));
+        }
+    }
+}
