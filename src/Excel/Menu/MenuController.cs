@@ -140,12 +140,10 @@ namespace LormeDor.Plugin.Back.Excel.Menu
                 FullName = group.Name.ToString(),
                 Group = group
             };
-            // Order counts only groups that share this item's ParentId. ParentId is still unset
-            // here, so the count is of root groups even when the parent is assigned on the next
-            // line.
+            if (Model.TreeItems.Any(i => i.Id == group.ParentId) == true) item.ParentId = group.ParentId;
+            // Order counts only groups that share this item's ParentId.
             var count = GetOrderedItemsOfCurrentGroup(item).Count;
             item.Order = count;
-            if (Model.TreeItems.Any(i => i.Id == group.ParentId) == true) item.ParentId = group.ParentId;
             Model.TreeItems.Add(item);
         }
 
