@@ -1,12 +1,7 @@
-using System;
-using System.Collections.Generic;
 using System.IO;
+using System.Collections.Generic;
 using System.Linq;
-using System.Windows.Forms;
-using DocumentFormat.OpenXml.Packaging;
-using DocumentFormat.OpenXml.Spreadsheet;
 using LormeDor.Plugin.Back.Excel;
-using LormeDor.Plugin.Back.Excel.Menu;
 using NUnit.Framework;
 using Resto.Data;
 using Resto.Framework.Data;

@@ -95,7 +95,8 @@ namespace DevExpress.XtraEditors
             e.Graphics.FillRectangle(SystemBrushes.ControlLight, 0, 0, Width - 1, 18);
             using (var pen = new Pen(caption)) e.Graphics.DrawRectangle(pen, 0, 0, Width - 1, 18);
             using (var pen = new Pen(border)) e.Graphics.DrawRectangle(pen, 0, 0, Width - 1, Height - 1);
-            TextRenderer.DrawText(e.Graphics, Text, new Font(Font, FontStyle.Bold), new Point(4, 3), ForeColor);
+            using (var font = new Font(Font, FontStyle.Bold))
+                TextRenderer.DrawText(e.Graphics, Text, font, new Point(4, 3), ForeColor);
         }
 
         public void BeginInit() { }
