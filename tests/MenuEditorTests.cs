@@ -131,16 +131,16 @@ namespace LormeDor.Plugin.Back.Tests
 
             AnswerDialog(deleteButton.PerformClick, dialog => ClickButton(dialog, "No"));
             Assert.That(Tree.GetNodeList(), Has.Count.EqualTo(4));
+            Assert.That(MenuEditor.SelectedProductsList.Select(p => p.Name), Does.Contain("Борщ"));
 
             Assert.That(AnswerDialog(deleteButton.PerformClick, dialog => ClickButton(dialog, "Yes")), Is.Not.Null);
             Assert.That(Tree.GetNodeList().Select(n => Item(n).FullName), Is.EquivalentTo(new[] { "Кухня", "Хлеб" }));
             Assert.That(MenuEditor.SelectedProductsList.Select(p => p.Name), Does.Not.Contain("Борщ").And.Contain("Солянка"));
 
-            // The Delete key removes from the tree only.
             Tree.FocusedNode = Node("Хлеб");
             AnswerDialog(() => Raise(Tree, "OnKeyUp", new KeyEventArgs(Keys.Delete)), dialog => ClickButton(dialog, "Yes"));
             Assert.That(Tree.GetNodeList().Select(n => Item(n).FullName), Is.EqualTo(new[] { "Кухня" }));
-            Assert.That(MenuEditor.SelectedProductsList.Select(p => p.Name), Does.Contain("Хлеб"));
+            Assert.That(MenuEditor.SelectedProductsList.Select(p => p.Name), Does.Not.Contain("Хлеб"));
         }
 
         [Test]

@@ -213,10 +213,11 @@ namespace LormeDor.Plugin.Back.Excel.Menu
 
             this.controller.DeleteSelectedItems(GetSelectedTreeItems());
 
-            // Iterates over a copy because matching products are removed from the same list.
+            // Iterates over a copy because matching products are removed from the same list. Only
+            // items that really left the tree count, so a declined deletion keeps its products.
             foreach (var product in selectedProductsToDelete.ToArray())
             {
-                if (productsToRemove.Any(i => i.Id == product.Id))
+                if (productsToRemove.Any(i => i.Id == product.Id && !this.controller.Model.TreeItems.Contains(i)))
                     SelectedProductsList.Remove(product);
             }
         }
@@ -312,17 +313,13 @@ namespace LormeDor.Plugin.Back.Excel.Menu
             this.controller.EditNode(treeItemByNode);
         }
 
-        /// <summary>
-        /// The Delete key removes tree items but, unlike btnDelete_Click, does not prune
-        /// SelectedProductsList.
-        /// </summary>
         private void treeListExternalHierarchy_KeyUp(object sender, KeyEventArgs e)
         {
             if (e.KeyCode != Keys.Delete)
             {
                 return;
             }
-            this.controller.DeleteSelectedItems(this.GetSelectedTreeItems());
+            this.btnDelete_Click(sender, e);
         }
 
         private void treeListExternalHierarchy_MouseClick(object sender, MouseEventArgs e)
