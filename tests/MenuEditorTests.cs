@@ -10,6 +10,7 @@ using DevExpress.XtraTreeList;
 using DevExpress.XtraTreeList.Nodes;
 using DocumentFormat.OpenXml.Packaging;
 using Cell = DocumentFormat.OpenXml.Spreadsheet.Cell;
+using Column = DocumentFormat.OpenXml.Spreadsheet.Column;
 using LormeDor.Plugin.Back.Excel.Menu;
 using LormeDor.Plugin.Back.Report.Report;
 using NUnit.Framework;
@@ -263,8 +264,10 @@ namespace LormeDor.Plugin.Back.Tests
             using (var document = SpreadsheetDocument.Open(file, false))
             {
                 var strings = document.WorkbookPart.WorksheetParts.Single().Worksheet.Descendants<Cell>().ToDictionary(c => c.CellReference.Value, c => c.CellValue.Text);
-                Assert.That(strings["A1"], Is.EqualTo("Организация: Ресторан на Невском"));
-                Assert.That(strings["A2"], Is.EqualTo("Структурное подразделение: ООО «Лорме Дор»"));
+                Assert.That(strings["A1"], Is.EqualTo("Организация: ООО «Лорме Дор»"));
+                Assert.That(strings["A2"], Is.EqualTo("Структурное подразделение: Ресторан на Невском"));
+                var columns = document.WorkbookPart.WorksheetParts.Single().Worksheet.Descendants<Column>();
+                Assert.That(columns.Select(c => (c.Min.Value, c.Max.Value, c.Width.Value)), Is.EqualTo(new[] { (1u, 1u, 45.0), (2u, 2u, 22.0), (3u, 3u, 18.0), (4u, 4u, 15.0) }));
                 Assert.That(strings["A5"], Is.EqualTo("МЕНЮ"));
                 Assert.That((strings["A10"], strings["B11"]), Is.EqualTo(("Бар", "Не задан")));
                 Assert.That(strings["A12"], Is.EqualTo("Супы"));

@@ -221,7 +221,7 @@ namespace LormeDor.Plugin.Back.Report.Excel
                     {
                         new Column()
                         {
-                            Min = 1, Max = 45,
+                            Min = 1, Max = 1,
                             Width = 45.0,
                             CustomWidth = true }
                     });
@@ -231,7 +231,7 @@ namespace LormeDor.Plugin.Back.Report.Excel
                         new Column()
                         {
                             Min = 2,
-                            Max = 22,
+                            Max = 2,
                             Width = 22.0,
                             CustomWidth = true }
                     });
@@ -241,7 +241,7 @@ namespace LormeDor.Plugin.Back.Report.Excel
                         new Column()
                         {
                             Min = 3,
-                            Max = 18,
+                            Max = 3,
                             Width = 18.0,
                             CustomWidth = true }
                     });
@@ -251,7 +251,7 @@ namespace LormeDor.Plugin.Back.Report.Excel
                         new Column()
                         {
                             Min = 4,
-                            Max = 15,
+                            Max = 4,
                             Width = 15.0,
                             CustomWidth = true }
                     });
@@ -304,7 +304,7 @@ namespace LormeDor.Plugin.Back.Report.Excel
             SheetData mySheetData = new SheetData();
 
             //Create first row for info
-            (string serverName, string departamenName) departamentInfo = DepartamentInfoHelper.GetServerInfo();
+            (string departamenName, string serverName) departamentInfo = DepartamentInfoHelper.GetServerInfo();
 
             // Rows 1 to 3 use StyleIndex 3 (right aligned) and rows 5 to 7 use StyleIndex 2
             // (centered, bold). Each cell's RowIndex and CellReference must agree, for example row
