@@ -32,8 +32,16 @@ namespace LormeDor.Plugin.Back.Excel.SST
         protected override void Previous()
         {
             base.Previous();
-            // Backward search mirrors forward by taking last nodes and previous siblings.
-            Search(false, nodes => nodes.LastNode, node => node.LastNode, node => node.PrevNode);
+            // Backward order is forward order reversed: from a node to the last descendant of its
+            // previous sibling, else to its parent, so a node comes after its children.
+            Search(false, nodes => LastDescendant(nodes.LastNode), null, node => node.PrevNode != null ? LastDescendant(node.PrevNode) : node.ParentNode);
+        }
+
+        private static TreeListNode LastDescendant(TreeListNode node)
+        {
+            while (node != null && node.Nodes.Count > 0)
+                node = node.LastNode;
+            return node;
         }
 
         private void Search(bool acceptCurrent, Func<TreeListNodes, TreeListNode> firstNode, Func<TreeListNode, TreeListNode> firstChildNode, Func<TreeListNode, TreeListNode> nextNode)
@@ -46,19 +54,20 @@ namespace LormeDor.Plugin.Back.Excel.SST
             {
                 if (CheckNode(node, SearchString))
                 {
-                    if (acceptCurrent)
+                    if (acceptCurrent || node != startNode)
                     {
                         TreeList.FocusedNode = node;
                         SetTextColor(true);
                         break;
                     }
 
-                    // With acceptCurrent false the first match is skipped, so Next moves past the
+                    // With acceptCurrent false the start node is skipped, so Next moves past the
                     // node already found.
                     acceptCurrent = true;
                 }
 
-                if (node.Nodes.Count > 0)
+                // Backward search passes no firstChildNode: it reaches children through nextNode.
+                if (firstChildNode != null && node.Nodes.Count > 0)
                 {
                     node = firstChildNode(node);
                 }
