@@ -113,6 +113,9 @@ namespace LormeDor.Plugin.Back.Excel.Menu
             // A child already removed through an earlier selected parent is skipped here.
             if (!Model.TreeItems.Contains(selectedNode)) return;
             Model.TreeItems.Remove(selectedNode);
+            // The siblings of the same kind that stay are numbered again, so Orders stay consecutive.
+            var order = 0;
+            foreach (var sibling in GetOrderedItemsOfCurrentGroup(selectedNode)) sibling.Order = order++;
         }
 
         private void CreateTreeItemAndAddToListByProduct(Product product)
@@ -126,7 +129,7 @@ namespace LormeDor.Plugin.Back.Excel.Menu
                 ProductName = product.NameLocal,
                 ParentId = product.ParentId,
                 Product = product,
-                Order = GetAllItemsInFolderByParentId(product.ParentId).Count
+                Order = GetAllItemsInFolderByParentId(product.ParentId).Count(i => i is ExternalHierarchyTreeItemProduct)
             };
             Model.TreeItems.Add(item);
         }
@@ -166,8 +169,8 @@ namespace LormeDor.Plugin.Back.Excel.Menu
             var selectedItemIndex = itemsOfCurrentFolder.IndexOf(selectedNode);
             var indexOfLast = itemsOfCurrentFolder.Count - 1;
             // Swaps Order with the next sibling; nothing moves at the last position, though
-            // IsChanged is still set. This assumes Orders are consecutive, as the add methods
-            // assign them.
+            // IsChanged is still set. This assumes Orders are consecutive, as the add and delete
+            // methods keep them.
             if (selectedItemIndex != indexOfLast)
             {
                 selectedNode.Order++;
