@@ -12,13 +12,12 @@ namespace LormeDor.Plugin.Back.Excel
     public static class AssemblyChartProcessor
     {
         /// <summary>
-        /// Loaded once when the class is first used; products created later are not found by the
-        /// lookups below.
+        /// Read afresh on each use, so products created after the plug-in loaded are found too.
         /// </summary>
-        private static readonly IReadOnlyCollection<Product> _allProducts = EntityManager.INSTANCE.GetAll<Product>();
+        private static IReadOnlyCollection<Product> _allProducts => EntityManager.INSTANCE.GetAll<Product>();
 
         /// <summary>
-        /// Returns null after showing a message box on any error, so callers must check for null.
+        /// Returns null on any error, so callers must check for null.
         /// </summary>
         public static async Task<Dictionary<KeyValuePair<Product, string>, List<Product>>> GetAsseblyCharts(List<Product> selectedProducts)
         {
@@ -29,8 +28,8 @@ namespace LormeDor.Plugin.Back.Excel
                     throw new NullReferenceException("Не выбрано ни одной позиции для печати!");
 
                 var api = new ApiClient();
-                // One token serves all requests and is released only on success; an exception
-                // skips the release.
+                // One token serves all requests and is released at the end or when a request
+                // fails; an exception skips the release.
                 var token = await api.GetToken();
                 var productsWithAssemblyCharts = new Dictionary<KeyValuePair<Product, string>, List<Product>>();
 
@@ -38,6 +37,13 @@ namespace LormeDor.Plugin.Back.Excel
                 {
                     var assemblyChartsProductNames = new List<Product>();
                     var assemblyCharts = await api.GetAsseblyChartsByProductId(product.Id.ToString(), token);
+                    // A failed request gives no charts: the token is released and null tells the
+                    // caller that the report cannot be built.
+                    if (assemblyCharts == null)
+                    {
+                        await api.RealeaseToken(token);
+                        return null;
+                    }
 
                     // The key pairs the product with the first chart's output comment, or an empty
                     // string when there are no charts.
@@ -48,8 +54,8 @@ namespace LormeDor.Plugin.Back.Excel
                         {
                             foreach (var item in assemblyChart.Items)
                             {
-                                // First throws if the chart refers to a product not in the cached
-                                // list, aborting the whole report.
+                                // First throws if the chart refers to a product that the host does
+                                // not have, aborting the whole report.
                                 var productTemp = _allProducts.First(p => p.Id.ToString() == item.ProductId);
 
                                 // Only goods are collected, each at most once per selected

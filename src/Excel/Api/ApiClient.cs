@@ -76,9 +76,9 @@ namespace LormeDor.Plugin.Back.Excel.Api
             try
             {
                 HttpResponseMessage resp = await _httpClient.GetAsync($"resto/api/auth?login={_login}&pass={_password}");
-                // A non-success response body is still returned as the token, because the status
-                // code is not checked here.
-                token = await resp.Content.ReadAsStringAsync();
+                // A refused login leaves the token empty, so its error body is not taken as a token.
+                if (resp.IsSuccessStatusCode)
+                    token = await resp.Content.ReadAsStringAsync();
             }
             catch (HttpRequestException ex)
             {
@@ -89,8 +89,8 @@ namespace LormeDor.Plugin.Back.Excel.Api
                 Logger.Error(ex.Message);
             }
 
-            // Empty bodies and caught exceptions both come out as null, which RealeaseToken and
-            // GetAsseblyChartsByProductId treat as "no token".
+            // Refused logins, empty bodies and caught exceptions all come out as null, which
+            // RealeaseToken and GetAsseblyChartsByProductId treat as "no token".
             if (string.IsNullOrEmpty(token))
                 return null;
 

@@ -16,12 +16,11 @@ namespace LormeDor.Plugin.Back.Excel.Excel
             string? serverDepartamentGuid = GetServerGuid();
             var allDepartments = EntityManager.INSTANCE.GetAll<DepartmentEntity>();
             var corporation = EntityManager.INSTANCE.GetSingleton<Corporation>();
-            // There is no null check, so a missing "admin" user throws a NullReferenceException
-            // here, unlike GetServerGuid, which catches it.
+            // A missing "admin" user falls through to the department search, which finds nothing.
             var user = EntityManager.INSTANCE.GetAll<User>().FirstOrDefault(x => x.LoginName == "admin");
             // The "all subdivisions" text is compared in Russian, English and Lithuanian, so any
             // other UI language falls through to the department search.
-            if (user.ResponsibilityDepartmentsText == "Все подразделения" || user.ResponsibilityDepartmentsText == "All subdivisions" || user.ResponsibilityDepartmentsText == "Visi padaliniai") return (corporation.NameLocal, corporation.Parent.Name);
+            if (user?.ResponsibilityDepartmentsText == "Все подразделения" || user?.ResponsibilityDepartmentsText == "All subdivisions" || user?.ResponsibilityDepartmentsText == "Visi padaliniai") return (corporation.NameLocal, corporation.Parent.Name);
 
             foreach (var department in allDepartments)
             {

@@ -200,9 +200,9 @@ namespace LormeDor.Plugin.Back.Excel.Menu
 
             foreach (var item in selectedTreeItems)
             {
-                // A null ProductName marks a folder; its contained items are collected so deleting
-                // a folder also removes its dishes from the report.
-                if (item.ProductName != null)
+                // For a folder its contained items are collected, so deleting a folder also
+                // removes its dishes from the report.
+                if (item is ExternalHierarchyTreeItemProduct)
                     productsToRemove.Add(item);
                 else
                     foreach (var item2 in this.controller.GetAllItemsInFolderByParentId(item.Id))
@@ -269,9 +269,9 @@ namespace LormeDor.Plugin.Back.Excel.Menu
                 var fileName = "PriceListReport-" + DateTime.Now.ToString("yyyy.MM.dd - HH.mm.ss") + ".xlsx";
                 await OpenXML.CreateReport(Path.Combine(path, fileName), dict);
             }
-            catch (Exception)
+            catch (Exception ex)
             {
-
+                System.Windows.MessageBox.Show(ex.Message, "Ошибка", System.Windows.MessageBoxButton.OK, System.Windows.MessageBoxImage.Error);
             }
         }
 
