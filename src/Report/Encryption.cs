@@ -21,10 +21,11 @@ namespace LormeDor.Plugin.Back.Report
             {
                 return null;
             }
-            // The entropy mixes the login, machine name and Windows user name, so decryption
-            // succeeds only with the same login, on the same machine, under the same user.
+            // The password is protected for the current Windows user, and the entropy mixes the
+            // login, machine name and user name, so decryption succeeds only with the same login,
+            // on the same machine, under the same user.
             byte[] entropy = GetEntropy("LormeDor" + Login + Environment.MachineName + Environment.UserName);
-            Password = Convert.ToBase64String(ProtectedData.Protect(Encoding.UTF8.GetBytes(Password), entropy, DataProtectionScope.LocalMachine));
+            Password = Convert.ToBase64String(ProtectedData.Protect(Encoding.UTF8.GetBytes(Password), entropy, DataProtectionScope.CurrentUser));
             return Password;
         }
 
@@ -56,7 +57,7 @@ namespace LormeDor.Plugin.Back.Report
             byte[] entropy = GetEntropy("LormeDor" + Login + Environment.MachineName + Environment.UserName);
             try
             {
-                decrypted = ProtectedData.Unprotect(base64decoded, entropy, DataProtectionScope.LocalMachine);
+                decrypted = ProtectedData.Unprotect(base64decoded, entropy, DataProtectionScope.CurrentUser);
             }
             catch (Exception)
             {

@@ -30,7 +30,7 @@ namespace LormeDor.Plugin.Back.Report.Registration
                 ServerUrl.Text = _autorizationData.ServerAdress;
                 LoginTextBox.Text = _autorizationData.Login;
                 // The stored password is the SHA-1 hex string, not the original text, so the box
-                // is filled with the hash.
+                // is filled with the hash, which is saved again as it is if left unchanged.
                 PassBox.Password = _autorizationData.Password;
             }
         }
@@ -42,7 +42,7 @@ namespace LormeDor.Plugin.Back.Report.Registration
             var newAuthorizationData = new AutorizationDTO 
             { 
                 Login = LoginTextBox.Text,
-                Password = Hash(PassBox.Password),
+                Password = PassBox.Password == _autorizationData?.Password ? PassBox.Password : Hash(PassBox.Password),
                 ServerAdress = ServerUrl.Text
             };
             // The file is written only after the server accepts the credentials, so a failed
