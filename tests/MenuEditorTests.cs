@@ -161,6 +161,24 @@ namespace LormeDor.Plugin.Back.Tests
             Tree.FocusedNode = Node("Бар");
             Find<SimpleButton>("btnOrderDown").PerformClick();
             Assert.That(Tree.Nodes.Select(n => Item(n).FullName), Is.EqualTo(new[] { "Супы", "Бар", "Хлеб" }));
+
+            // Deleting a middle item keeps the orders consecutive, so the next move still swaps.
+            Add("Заготовки", "Продукты");
+            Tree.FocusedNode = Node("Заготовки");
+            AnswerDialog(Find<SimpleButton>("btnDelete").PerformClick, dialog => ClickButton(dialog, "Yes"));
+            Tree.FocusedNode = Node("Продукты");
+            Find<SimpleButton>("btnOrderUp").PerformClick();
+            Assert.That(Tree.Nodes.Select(n => Item(n).FullName), Is.EqualTo(new[] { "Супы", "Продукты", "Бар", "Хлеб" }));
+
+            // A product added beside a folder is ordered among the products alone.
+            var soups = IdOf("Супы");
+            EntityManager.INSTANCE.GetAll<ProductGroup>().Single(g => g.Name == "Горячие блюда").ParentId = soups;
+            Add("Горячие блюда");
+            EntityManager.INSTANCE.GetAll<Product>().Single(p => p.Name == "Лимонад").ParentId = soups;
+            Add("Лимонад");
+            Tree.FocusedNode = Node("Лимонад");
+            Find<SimpleButton>("btnOrderUp").PerformClick();
+            Assert.That(Node("Супы").Nodes.Select(n => Item(n).ProductName), Is.EqualTo(new[] { null, "Солянка", "Лимонад", "Борщ" }));
         }
 
         [Test]
@@ -193,6 +211,11 @@ namespace LormeDor.Plugin.Back.Tests
             Assert.That(Tree.FocusedNode, Is.SameAs(Node("Борщ")));
             ClickButton(search, "<");
             Assert.That(Tree.FocusedNode, Is.SameAs(Node("Солянка")));
+            // Backward the search comes to a folder after its children, not before.
+            box.Text = "о";
+            Tree.FocusedNode = Node("Супы");
+            ClickButton(search, "<");
+            Assert.That(Tree.FocusedNode, Is.SameAs(Node("Горячие блюда")));
             Assert.That(box.ForeColor, Is.Not.EqualTo(Color.Red));
 
             box.Text = "пицца";

@@ -32,10 +32,7 @@ namespace LormeDor.Plugin.Back.Tests
         public void Start()
         {
             EntityManager.INSTANCE.Load(DataFile);
-            var probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            ServerAddress = $"http://127.0.0.1:{((IPEndPoint)probe.LocalEndpoint).Port}/";
-            probe.Stop();
+            ServerAddress = FreeAddress();
             server = new ApiServer(ServerAddress, DataFile);
             server.Start();
         }
@@ -44,6 +41,15 @@ namespace LormeDor.Plugin.Back.Tests
         public void Stop()
         {
             server.Dispose();
+        }
+
+        public static string FreeAddress()
+        {
+            var probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            var address = $"http://127.0.0.1:{((IPEndPoint)probe.LocalEndpoint).Port}/";
+            probe.Stop();
+            return address;
         }
 
         public static AutorizationDTO Authorization(string password)
