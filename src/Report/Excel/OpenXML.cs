@@ -34,7 +34,7 @@ namespace LormeDor.Plugin.Back.Report.Excel
                     workbookPart.Workbook = new Workbook();
 
                     WorksheetPart newWorksheetPart = workbookPart.AddNewPart<WorksheetPart>();
-                    newWorksheetPart.Worksheet = new Worksheet(new OpenXmlElement[] { mySheetData });
+                    newWorksheetPart.Worksheet = new Worksheet(mySheetData);
 
                     Sheets sheets = spreadsheetDocument.WorkbookPart.Workbook.AppendChild(new Sheets());
 
@@ -52,46 +52,34 @@ namespace LormeDor.Plugin.Back.Report.Excel
                     // its merge must move with it.
                     MergeCells mergeCells = new MergeCells();
 
-                    mergeCells.Append(new OpenXmlElement[] {
-                        new MergeCell()
-                        {
-                            Reference = new StringValue("A1:C1")
-                        }
+                    mergeCells.Append(new MergeCell()
+                    {
+                        Reference = new StringValue("A1:C1")
                     });
 
-                    mergeCells.Append(new OpenXmlElement[] {
-                        new MergeCell()
-                        {
-                            Reference = new StringValue("A2:C2")
-                        }
+                    mergeCells.Append(new MergeCell()
+                    {
+                        Reference = new StringValue("A2:C2")
                     });
 
-                    mergeCells.Append(new OpenXmlElement[] {
-                        new MergeCell()
-                        {
-                            Reference = new StringValue("A3:C3")
-                        }
+                    mergeCells.Append(new MergeCell()
+                    {
+                        Reference = new StringValue("A3:C3")
                     });
 
-                    mergeCells.Append(new OpenXmlElement[] {
-                        new MergeCell()
-                        {
-                            Reference = new StringValue("A5:C5")
-                        }
+                    mergeCells.Append(new MergeCell()
+                    {
+                        Reference = new StringValue("A5:C5")
                     });
 
-                    mergeCells.Append(new OpenXmlElement[] {
-                        new MergeCell()
-                        {
-                            Reference = new StringValue("A6:C6")
-                        }
+                    mergeCells.Append(new MergeCell()
+                    {
+                        Reference = new StringValue("A6:C6")
                     });
 
-                    mergeCells.Append(new OpenXmlElement[] {
-                        new MergeCell()
-                        {
-                            Reference = new StringValue("A7:C7")
-                        }
+                    mergeCells.Append(new MergeCell()
+                    {
+                        Reference = new StringValue("A7:C7")
                     });
 
                     //Необходимо добавить элемент в исходный xml, до этого момента мы работали с копие
@@ -155,7 +143,7 @@ namespace LormeDor.Plugin.Back.Report.Excel
                         BorderId = 0
                     };
 
-                    Alignment centerAlignment = new Alignment()
+                    Alignment leftTopAlignment = new Alignment()
                     {
                         Horizontal = HorizontalAlignmentValues.Left,
                         Vertical = VerticalAlignmentValues.Top,
@@ -163,7 +151,7 @@ namespace LormeDor.Plugin.Back.Report.Excel
                     };
                     // This format is StyleIndex 1, used for dish rows. WrapText is what makes the
                     // "\n" breaks in the dish name cell show as separate lines.
-                    CellFormat centerWithBackgroundCellFormat = new CellFormat(centerAlignment)
+                    CellFormat leftTopCellFormat = new CellFormat(leftTopAlignment)
                     {
                         FontId = 1
                     };
@@ -177,7 +165,7 @@ namespace LormeDor.Plugin.Back.Report.Excel
                         FontId = 0
                     };
 
-                    CellFormat leftCellFormat = new CellFormat
+                    CellFormat rightCellFormat = new CellFormat
                     {
                         Alignment = new Alignment
                         {
@@ -190,9 +178,9 @@ namespace LormeDor.Plugin.Back.Report.Excel
                     // CreateReport rely on.
                     CellFormats cellFormats = new CellFormats();
                     cellFormats.Append(defaultCellFormat);
-                    cellFormats.Append(centerWithBackgroundCellFormat);
+                    cellFormats.Append(leftTopCellFormat);
                     cellFormats.Append(centerCellFormat);
-                    cellFormats.Append(leftCellFormat);
+                    cellFormats.Append(rightCellFormat);
 
                     // ---- Append parts to sheet format ----
                     stylesheet.Append(fonts);
@@ -217,43 +205,35 @@ namespace LormeDor.Plugin.Back.Report.Excel
 
                     // Widths are in character units. CustomWidth makes the reader use them instead
                     // of its defaults.
-                    excelColumns.Append(new OpenXmlElement[]
+                    excelColumns.Append(new Column()
                     {
-                        new Column()
-                        {
-                            Min = 1, Max = 1,
-                            Width = 45.0,
-                            CustomWidth = true }
+                        Min = 1, Max = 1,
+                        Width = 45.0,
+                        CustomWidth = true
                     });
 
-                    excelColumns.Append(new OpenXmlElement[]
+                    excelColumns.Append(new Column()
                     {
-                        new Column()
-                        {
-                            Min = 2,
-                            Max = 2,
-                            Width = 22.0,
-                            CustomWidth = true }
+                        Min = 2,
+                        Max = 2,
+                        Width = 22.0,
+                        CustomWidth = true
                     });
 
-                    excelColumns.Append(new OpenXmlElement[]
+                    excelColumns.Append(new Column()
                     {
-                        new Column()
-                        {
-                            Min = 3,
-                            Max = 3,
-                            Width = 18.0,
-                            CustomWidth = true }
+                        Min = 3,
+                        Max = 3,
+                        Width = 18.0,
+                        CustomWidth = true
                     });
 
-                    excelColumns.Append(new OpenXmlElement[]
+                    excelColumns.Append(new Column()
                     {
-                        new Column()
-                        {
-                            Min = 4,
-                            Max = 4,
-                            Width = 15.0,
-                            CustomWidth = true }
+                        Min = 4,
+                        Max = 4,
+                        Width = 15.0,
+                        CustomWidth = true
                     });
 
                     if (needToInsertColumnsReference)
@@ -264,7 +244,7 @@ namespace LormeDor.Plugin.Back.Report.Excel
 
                     // The sheet entry is added last, after its part, merges, styles and columns
                     // are in place. Its Id is the relationship id of the worksheet part.
-                    sheets.Append(new OpenXmlElement[] { sheet });
+                    sheets.Append(sheet);
 
                     spreadsheetDocument.WorkbookPart.Workbook.Save();
                     // Close saves the package before the using block disposes it, so "File
@@ -304,7 +284,7 @@ namespace LormeDor.Plugin.Back.Report.Excel
             SheetData mySheetData = new SheetData();
 
             //Create first row for info
-            (string departamenName, string serverName) departamentInfo = DepartamentInfoHelper.GetServerInfo();
+            (string departmentName, string serverName) departmentInfo = DepartamentInfoHelper.GetServerInfo();
 
             // Rows 1 to 3 use StyleIndex 3 (right aligned) and rows 5 to 7 use StyleIndex 2
             // (centered, bold). Each cell's RowIndex and CellReference must agree, for example row
@@ -313,99 +293,87 @@ namespace LormeDor.Plugin.Back.Report.Excel
             {
                 RowIndex = 1
             };
-            firstRow.Append(new OpenXmlElement[]
+            firstRow.Append(new Cell()
             {
-                new Cell()
-                {
-                    StyleIndex = 3,
-                    CellReference = "A1",
-                    CellValue = new CellValue($"Организация: {departamentInfo.serverName}"),
-                    DataType = CellValues.String}
+                StyleIndex = 3,
+                CellReference = "A1",
+                CellValue = new CellValue($"Организация: {departmentInfo.serverName}"),
+                DataType = CellValues.String
             });
 
-            mySheetData.Append(new OpenXmlElement[] { firstRow });
+            mySheetData.Append(firstRow);
 
             Row secondRow = new Row
             {
                 RowIndex = 2
             };
-            secondRow.Append(new OpenXmlElement[]
+            secondRow.Append(new Cell()
             {
-                new Cell()
-                {
-                    StyleIndex = 3,
-                    CellReference = "A2",
-                    CellValue = new CellValue($"Структурное подразделение: {departamentInfo.departamenName}"),
-                    DataType = CellValues.String}
+                StyleIndex = 3,
+                CellReference = "A2",
+                CellValue = new CellValue($"Структурное подразделение: {departmentInfo.departmentName}"),
+                DataType = CellValues.String
             });
 
-            mySheetData.Append(new OpenXmlElement[] { secondRow });
+            mySheetData.Append(secondRow);
 
             Row thirdRow = new Row
             {
                 RowIndex = 3
             };
-            thirdRow.Append(new OpenXmlElement[]
+            thirdRow.Append(new Cell()
             {
-                new Cell()
-                {
-                    StyleIndex = 3,
-                    CellReference = "A3",
-                    CellValue = new CellValue($"Утверждаю  {new string('_', 40)}"),
-                    DataType = CellValues.String}
+                StyleIndex = 3,
+                CellReference = "A3",
+                CellValue = new CellValue($"Утверждаю  {new string('_', 40)}"),
+                DataType = CellValues.String
             });
 
-            mySheetData.Append(new OpenXmlElement[] { thirdRow });
+            mySheetData.Append(thirdRow);
 
             Row forthRow = new Row
             {
                 RowIndex = 5
             };
-            forthRow.Append(new OpenXmlElement[]
+            forthRow.Append(new Cell()
             {
-                new Cell()
-                {
-                    StyleIndex = 2,
-                    CellReference = "A5",
-                    CellValue = new CellValue("МЕНЮ"),
-                    DataType = CellValues.String}
+                StyleIndex = 2,
+                CellReference = "A5",
+                CellValue = new CellValue("МЕНЮ"),
+                DataType = CellValues.String
             });
 
-            mySheetData.Append(new OpenXmlElement[] { forthRow });
+            mySheetData.Append(forthRow);
 
             Row fiveRow = new Row
             {
                 RowIndex = 6
             };
-            fiveRow.Append(new OpenXmlElement[]
+            fiveRow.Append(new Cell()
             {
-                new Cell()
-                {
-                    // The "d" format gives the short date in the current culture, so the header
-                    // text depends on the machine's regional settings.
-                    StyleIndex = 2,
-                    CellReference = "A6",
-                    CellValue = new CellValue($"{DateTime.Today:d}"),
-                    DataType = CellValues.String}
+                // The "d" format gives the short date in the current culture, so the header
+                // text depends on the machine's regional settings.
+                StyleIndex = 2,
+                CellReference = "A6",
+                CellValue = new CellValue($"{DateTime.Today:d}"),
+                DataType = CellValues.String
             });
 
-            mySheetData.Append(new OpenXmlElement[] { fiveRow });
+            mySheetData.Append(fiveRow);
 
             Row sixRow = new Row
             {
                 RowIndex = 7
             };
-            sixRow.Append(new OpenXmlElement[]
+            sixRow.Append(new Cell()
             {
-                new Cell()
-                {
-                    StyleIndex = 2,
-                    CellReference = "A7",
-                    CellValue = new CellValue("Для всех ценовых категорий покупателей"),
-                    DataType = CellValues.String}
+                StyleIndex = 2,
+                CellReference = "A7",
+                CellValue = new CellValue("Для всех ценовых категорий покупателей"),
+                DataType = CellValues.String
             });
 
-            mySheetData.Append(new OpenXmlElement[] { sixRow });
+            mySheetData.Append(sixRow);
 
             // Row 9 holds the column titles. The dish rows below follow the same A to D order:
             // name, preparation method, yield and price.
@@ -422,10 +390,7 @@ namespace LormeDor.Plugin.Back.Report.Excel
                 CellValue = new CellValue("Наименование блюда"),
                 DataType = CellValues.String
             };
-            sevenRow.Append(new OpenXmlElement[]
-            {
-                dishCell,
-            });
+            sevenRow.Append(dishCell);
 
             Cell prepareMethodCell = new Cell()
             {
@@ -434,22 +399,16 @@ namespace LormeDor.Plugin.Back.Report.Excel
                 CellValue = new CellValue("Способ пригтовления"),
                 DataType = CellValues.String
             };
-            sevenRow.Append(new OpenXmlElement[]
-            {
-                prepareMethodCell,
-            });
+            sevenRow.Append(prepareMethodCell);
 
-            Cell workCell = new Cell()
+            Cell yieldCell = new Cell()
             {
                 StyleIndex = 0,
                 CellReference = "C9",
                 CellValue = new CellValue("Выход блюда"),
                 DataType = CellValues.String
             };
-            sevenRow.Append(new OpenXmlElement[]
-            {
-                workCell,
-            });
+            sevenRow.Append(yieldCell);
 
             Cell priceCell = new Cell()
             {
@@ -458,12 +417,9 @@ namespace LormeDor.Plugin.Back.Report.Excel
                 CellValue = new CellValue("Цена, р."),
                 DataType = CellValues.String
             };
-            sevenRow.Append(new OpenXmlElement[]
-            {
-                priceCell,
-            });
+            sevenRow.Append(priceCell);
 
-            mySheetData.Append(new OpenXmlElement[] { sevenRow });
+            mySheetData.Append(sevenRow);
 
             // This starts at the title row. The counter is increased before each row is written,
             // so the first group title lands on row 10 and row numbers never repeat.
@@ -501,16 +457,14 @@ namespace LormeDor.Plugin.Back.Report.Excel
                 {
                     RowIndex = index
                 };
-                groupRow.Append(new OpenXmlElement[]
+                groupRow.Append(new Cell()
                 {
-                    new Cell()
-                    {
-                        StyleIndex = 2,
-                        CellReference = $"A{index}",
-                        CellValue = new CellValue(groupName),
-                        DataType = CellValues.String}
+                    StyleIndex = 2,
+                    CellReference = $"A{index}",
+                    CellValue = new CellValue(groupName),
+                    DataType = CellValues.String
                 });
-                mySheetData.Append(new OpenXmlElement[] { groupRow });
+                mySheetData.Append(groupRow);
 
                 // Each dish takes one row directly under its group title, so a group with 3 dishes
                 // uses 4 rows.
@@ -546,7 +500,7 @@ namespace LormeDor.Plugin.Back.Report.Excel
                     // 12.4.
                     decimal fibersAmount = item.Key.Key.FiberAmount == null ? decimal.Zero : Math.Round(item.Key.Key.FiberAmount.Value, 1);
                     decimal fatAmount = item.Key.Key.FatAmount == null ? decimal.Zero : Math.Round(item.Key.Key.FatAmount.Value, 1);
-                    decimal carbonAmount = item.Key.Key.CarbohydrateAmount == null ? decimal.Zero : Math.Round(item.Key.Key.CarbohydrateAmount.Value, 1);
+                    decimal carbohydrateAmount = item.Key.Key.CarbohydrateAmount == null ? decimal.Zero : Math.Round(item.Key.Key.CarbohydrateAmount.Value, 1);
                     decimal energyAmount = item.Key.Key.EnergyAmount == null ? decimal.Zero : Math.Round(item.Key.Key.EnergyAmount.Value, 1);
 
                     // The cell text has up to four lines: name, composition, nutrients per 100 g
@@ -555,13 +509,10 @@ namespace LormeDor.Plugin.Back.Report.Excel
                     {
                         StyleIndex = 1,
                         CellReference = $"A{index}",
-                        CellValue = new CellValue($"{item.Key.Key.Name}{compoundString}\nВ 100г: белки - {fibersAmount} г, жиры - {fatAmount} г, углеводы - {carbonAmount} г\nЭнергетическая ценность на 100г, ккал: {energyAmount}"),
+                        CellValue = new CellValue($"{item.Key.Key.Name}{compoundString}\nВ 100г: белки - {fibersAmount} г, жиры - {fatAmount} г, углеводы - {carbohydrateAmount} г\nЭнергетическая ценность на 100г, ккал: {energyAmount}"),
                         DataType = CellValues.String
                     };
-                    dishRow.Append(new OpenXmlElement[]
-                    {
-                        productNameCell
-                    });
+                    dishRow.Append(productNameCell);
 
                     Cell productPrepareMethodCell = new Cell()
                     {
@@ -571,12 +522,9 @@ namespace LormeDor.Plugin.Back.Report.Excel
 
                         DataType = CellValues.String
                     };
-                    dishRow.Append(new OpenXmlElement[]
-                    {
-                        productPrepareMethodCell
-                    });
+                    dishRow.Append(productPrepareMethodCell);
 
-                    Cell productWork = new Cell()
+                    Cell productYieldCell = new Cell()
                     {
                         StyleIndex = 1,
                         CellReference = $"C{index}",
@@ -584,10 +532,7 @@ namespace LormeDor.Plugin.Back.Report.Excel
 
                         DataType = CellValues.String
                     };
-                    dishRow.Append(new OpenXmlElement[]
-                    {
-                        productWork
-                    });
+                    dishRow.Append(productYieldCell);
 
                     Cell productPriceCell = new Cell()
                     {
@@ -596,12 +541,9 @@ namespace LormeDor.Plugin.Back.Report.Excel
                         CellValue = new CellValue(item.Key.Key.SalePrice),
                         DataType = CellValues.String
                     };
-                    dishRow.Append(new OpenXmlElement[]
-                    {
-                        productPriceCell
-                    });
+                    dishRow.Append(productPriceCell);
 
-                    mySheetData.Append(new OpenXmlElement[] { dishRow });
+                    mySheetData.Append(dishRow);
                 }
             }
 
