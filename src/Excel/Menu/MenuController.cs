@@ -34,8 +34,8 @@ namespace LormeDor.Plugin.Back.Excel.Menu
             // Groups go in first so that a later group lookup by ParentId can find parents already
             // in the list; a group whose parent was not selected stays at the root.
             var groups = allSelectedItems.Where(e => e is ProductGroup).ToArray();
-            foreach (var p in groups)
-                CreateTreeItemAndAddToListByGroup((ProductGroup)p);
+            foreach (var group in groups)
+                CreateTreeItemAndAddToListByGroup((ProductGroup)group);
 
             // Every non-group entry is cast to Product, so a selection holding another
             // ProductTreeEntity subtype would throw here.
@@ -96,7 +96,7 @@ namespace LormeDor.Plugin.Back.Excel.Menu
         private void DeleteSelectedItemsWithNoRequest(IEnumerable<ExternalHierarchyTreeItem> selectedNodes)
         {
             Model.TreeItems.RaiseListChangedEvents = false;
-            foreach (var g in selectedNodes) DeleteItemsRecursive(g);
+            foreach (var node in selectedNodes) DeleteItemsRecursive(node);
             Model.TreeItems.RaiseListChangedEvents = true;
             Model.TreeItems.ResetBindings();
             Model.IsChanged = true;
@@ -107,8 +107,8 @@ namespace LormeDor.Plugin.Back.Excel.Menu
             // Children are removed before their parent; the list is copied first because the
             // recursion removes from Model.TreeItems while it is being searched. The Id check
             // stops a self-parented item from recursing forever.
-            foreach (var p in Model.TreeItems.Where(i => i.ParentId == selectedNode.Id && i.Id != selectedNode.Id).ToList())
-                DeleteItemsRecursive(p);
+            foreach (var child in Model.TreeItems.Where(i => i.ParentId == selectedNode.Id && i.Id != selectedNode.Id).ToList())
+                DeleteItemsRecursive(child);
 
             // A child already removed through an earlier selected parent is skipped here.
             if (!Model.TreeItems.Contains(selectedNode)) return;
@@ -121,7 +121,7 @@ namespace LormeDor.Plugin.Back.Excel.Menu
         private void CreateTreeItemAndAddToListByProduct(Product product)
         {
             // Duplicate ids are ignored, so adding the same product twice keeps the first entry.
-            if (Model.TreeItems.Any(i => i.Id == product.Id) == true) return;
+            if (Model.TreeItems.Any(i => i.Id == product.Id)) return;
             var item = new ExternalHierarchyTreeItemProduct
             {
                 Id = product.Id,
@@ -136,17 +136,16 @@ namespace LormeDor.Plugin.Back.Excel.Menu
 
         private void CreateTreeItemAndAddToListByGroup(ProductGroup group)
         {
-            if (Model.TreeItems.Any(i => i.Id == group.Id) == true) return;
+            if (Model.TreeItems.Any(i => i.Id == group.Id)) return;
             var item = new ExternalHierarchyTreeItemGroup
             {
                 Id = group.Id,
                 FullName = group.Name.ToString(),
                 Group = group
             };
-            if (Model.TreeItems.Any(i => i.Id == group.ParentId) == true) item.ParentId = group.ParentId;
+            if (Model.TreeItems.Any(i => i.Id == group.ParentId)) item.ParentId = group.ParentId;
             // Order counts only groups that share this item's ParentId.
-            var count = GetOrderedItemsOfCurrentGroup(item).Count;
-            item.Order = count;
+            item.Order = GetOrderedItemsOfCurrentGroup(item).Count;
             Model.TreeItems.Add(item);
         }
 

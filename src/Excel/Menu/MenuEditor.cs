@@ -42,12 +42,11 @@ namespace LormeDor.Plugin.Back.Excel.Menu
             // The search box is wired here rather than in InitializeComponent, which sets its
             // TreeList to null.
             this.searchControl.TreeList = this.treeListExternalHierarchy;
-            NomenclatureControl nomenclatureControl = new NomenclatureControl
+            MenuEditor.SelectedProductsList = new List<Product>();
+            this.nomenclatureControl = new NomenclatureControl
             {
                 Parent = this.panelNomenclature
             };
-            MenuEditor.SelectedProductsList = new List<Product>();
-            this.nomenclatureControl = nomenclatureControl;
             this.panelNomenclature.Controls.Add(this.nomenclatureControl);
             this.nomenclatureControl.Dock = DockStyle.Fill;
             // Rebinding to the controller's model replaces the type-only data source from
@@ -87,16 +86,15 @@ namespace LormeDor.Plugin.Back.Excel.Menu
             this.controller.Model.TreeItems.RaiseListChangedEvents = false;
             // Only nodes whose record is a product item are kept; group nodes map to null and are
             // filtered out. Duplicate ids all get updated.
-            foreach (ExternalHierarchyTreeItemProduct externalHierarchyTreeItemProduct in from treeItem in (from treeItem in this.treeListExternalHierarchy.GetNodeList().Select(new Func<TreeListNode, ExternalHierarchyTreeItemProduct>(this.GetTreeProductsByNode)).ToList<ExternalHierarchyTreeItemProduct>()
-                                                                                                            where treeItem != null
-                                                                                                            select treeItem)
+            foreach (ExternalHierarchyTreeItemProduct externalHierarchyTreeItemProduct in from treeItem in this.treeListExternalHierarchy.GetNodeList().Select(this.GetTreeProductByNode).ToList()
+                                                                                            where treeItem != null
                                                                                             where treeItem.Id == product.Id
                                                                                             select treeItem)
             {
                 // An empty full name falls back to the local name, so the tree never shows a blank
                 // caption for a renamed dish.
                 externalHierarchyTreeItemProduct.FullName = (string.IsNullOrEmpty(product.FullName) ? product.NameLocal : product.FullName);
-                externalHierarchyTreeItemProduct.ParentId = new Guid?(product.ParentId);
+                externalHierarchyTreeItemProduct.ParentId = product.ParentId;
                 externalHierarchyTreeItemProduct.ProductName = product.NameLocal;
             }
             this.controller.Model.TreeItems.RaiseListChangedEvents = true;
@@ -117,14 +115,13 @@ namespace LormeDor.Plugin.Back.Excel.Menu
                 return;
             }
             this.controller.Model.TreeItems.RaiseListChangedEvents = false;
-            foreach (ExternalHierarchyTreeItemGroup externalHierarchyTreeItemGroup in from treeItem in (from treeItem in this.treeListExternalHierarchy.GetNodeList().Select(new Func<TreeListNode, ExternalHierarchyTreeItemGroup>(this.GetTreeGroupByNode)).ToList<ExternalHierarchyTreeItemGroup>()
-                                                                                                         where treeItem != null
-                                                                                                         select treeItem)
+            foreach (ExternalHierarchyTreeItemGroup externalHierarchyTreeItemGroup in from treeItem in this.treeListExternalHierarchy.GetNodeList().Select(this.GetTreeGroupByNode).ToList()
+                                                                                         where treeItem != null
                                                                                          where treeItem.Id == @group.Id
                                                                                          select treeItem)
             {
                 externalHierarchyTreeItemGroup.FullName = group.NameLocal;
-                externalHierarchyTreeItemGroup.ParentId = new Guid?(group.ParentId);
+                externalHierarchyTreeItemGroup.ParentId = group.ParentId;
                 externalHierarchyTreeItemGroup.ProductName = group.NameLocal;
             }
             this.controller.Model.TreeItems.RaiseListChangedEvents = true;
@@ -155,7 +152,7 @@ namespace LormeDor.Plugin.Back.Excel.Menu
 
         private IList<ExternalHierarchyTreeItem> GetSelectedTreeItems()
         {
-            return this.treeListExternalHierarchy.Selection.Select(new Func<TreeListNode, ExternalHierarchyTreeItem>(this.GetTreeItemByNode)).ToList<ExternalHierarchyTreeItem>();
+            return this.treeListExternalHierarchy.Selection.Select(this.GetTreeItemByNode).ToList();
         }
 
         private void treeListExternalHierarchy_GetStateImage(object sender, GetStateImageEventArgs e)
@@ -175,7 +172,7 @@ namespace LormeDor.Plugin.Back.Excel.Menu
         }
 
         [CanBeNull]
-        private ExternalHierarchyTreeItemProduct GetTreeProductsByNode([NotNull] TreeListNode node)
+        private ExternalHierarchyTreeItemProduct GetTreeProductByNode([NotNull] TreeListNode node)
         {
             return this.treeListExternalHierarchy.GetRecord<ExternalHierarchyTreeItemProduct>(node);
         }
@@ -194,8 +191,6 @@ namespace LormeDor.Plugin.Back.Excel.Menu
         {
             IList<ExternalHierarchyTreeItem> selectedTreeItems = this.GetSelectedTreeItems();
 
-            List<Product> selectedProductsToDelete = SelectedProductsList;
-
             var productsToRemove = new List<ExternalHierarchyTreeItem>();
 
             foreach (var item in selectedTreeItems)
@@ -205,9 +200,9 @@ namespace LormeDor.Plugin.Back.Excel.Menu
                 if (item is ExternalHierarchyTreeItemProduct)
                     productsToRemove.Add(item);
                 else
-                    foreach (var item2 in this.controller.GetAllItemsInFolderByParentId(item.Id))
+                    foreach (var folderItem in this.controller.GetAllItemsInFolderByParentId(item.Id))
                     {
-                        productsToRemove.Add(item2);
+                        productsToRemove.Add(folderItem);
                     }
             }
 
@@ -215,7 +210,7 @@ namespace LormeDor.Plugin.Back.Excel.Menu
 
             // Iterates over a copy because matching products are removed from the same list. Only
             // items that really left the tree count, so a declined deletion keeps its products.
-            foreach (var product in selectedProductsToDelete.ToArray())
+            foreach (var product in SelectedProductsList.ToArray())
             {
                 if (productsToRemove.Any(i => i.Id == product.Id && !this.controller.Model.TreeItems.Contains(i)))
                     SelectedProductsList.Remove(product);
@@ -395,7 +390,7 @@ namespace LormeDor.Plugin.Back.Excel.Menu
             ExternalHierarchyTreeItem result = null;
             if (this.treeListExternalHierarchy.Selection.Count > 0)
             {
-                result = this.GetTreeItemByNode(this.treeListExternalHierarchy.Selection.Cast<TreeListNode>().First<TreeListNode>());
+                result = this.GetTreeItemByNode(this.treeListExternalHierarchy.Selection.Cast<TreeListNode>().First());
             }
             return result;
         }
