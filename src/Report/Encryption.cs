@@ -25,8 +25,7 @@ namespace LormeDor.Plugin.Back.Report
             // login, machine name and user name, so decryption succeeds only with the same login,
             // on the same machine, under the same user.
             byte[] entropy = GetEntropy("LormeDor" + Login + Environment.MachineName + Environment.UserName);
-            Password = Convert.ToBase64String(ProtectedData.Protect(Encoding.UTF8.GetBytes(Password), entropy, DataProtectionScope.CurrentUser));
-            return Password;
+            return Convert.ToBase64String(ProtectedData.Protect(Encoding.UTF8.GetBytes(Password), entropy, DataProtectionScope.CurrentUser));
         }
 
         /// <summary>
@@ -63,8 +62,7 @@ namespace LormeDor.Plugin.Back.Report
             {
                 return null;
             }
-            Password = Encoding.UTF8.GetString(decrypted);
-            return Password;
+            return Encoding.UTF8.GetString(decrypted);
         }
 
         private static byte[] GetEntropy(string EntropyString)

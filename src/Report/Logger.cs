@@ -34,7 +34,7 @@ namespace LormeDor.Plugin.Back.Report
             Write(new string(charSymbol, 50) , "NewLine");
         }
 
-        private static void Write(string LogText, string param)
+        private static void Write(string LogText, string logType)
         {
             // One file per calendar day, named like "Full-Log_05-03-2024.log"; the date uses
             // DateTime.Today, so entries after midnight go into the next day's file.
@@ -49,7 +49,7 @@ namespace LormeDor.Plugin.Back.Report
             {
                 // Error entries are written to the daily error file and then also to the full log,
                 // so the full log holds every entry.
-                if (param == "Error")
+                if (logType == "Error")
                 {
                     var LogPathError = path + @"/Logs/Error-Log_" + DateTime.Today.ToString("dd-MM-yyyy") + @".log";
                     using (StreamWriter sw = new StreamWriter(LogPathError, true, Encoding.UTF8))
@@ -78,15 +78,15 @@ namespace LormeDor.Plugin.Back.Report
             try
             {
                 Logger.Info($"Open path {path + "Logs"}");
-                var dtnow = DateTime.Now.AddDays(-10);
-                Logger.Info($"Deleting old logs {dtnow.ToString("dd-MM-yy")}");
+                var deleteBefore = DateTime.Now.AddDays(-10);
+                Logger.Info($"Deleting old logs {deleteBefore.ToString("dd-MM-yy")}");
                 var files = Directory.GetFiles(path + "Logs");
                 bool deleteStatus = false;
                 foreach (var file in files)
                 {
                     FileInfo info = new FileInfo(file);
                     // Age is taken from the file's creation time, not from the date in its name.
-                    if (info.CreationTime < dtnow && info.Name.Contains(".log"))
+                    if (info.CreationTime < deleteBefore && info.Name.Contains(".log"))
                     {
                         Logger.Info("Deleting file: " + info.Name + " created " + info.CreationTime.ToString());
                         info.Delete();

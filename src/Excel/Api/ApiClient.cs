@@ -43,9 +43,7 @@ namespace LormeDor.Plugin.Back.Excel.Api
         {
             try
             {
-                HttpClient client = new HttpClient();
-                client.BaseAddress = new(autorization.ServerAdress ?? "");
-                using (HttpClient httpClient = client)
+                using (HttpClient httpClient = new HttpClient { BaseAddress = new(autorization.ServerAdress ?? "") })
                 {
                     // Login and password go into the query string unescaped, so characters like &
                     // or # in them change the request.
@@ -143,7 +141,7 @@ namespace LormeDor.Plugin.Back.Excel.Api
                 // departmentId is sent empty.
                 HttpResponseMessage response = await _httpClient.GetAsync($"resto/api/v2/assemblyCharts/getTree?date={DateTime.Now.ToString("yyyy-MM-dd")}&productId={productId}&departmentId=&key={token}");
                 string assemblyChartsList = await response.Content.ReadAsStringAsync();
-                AssemblyChartsList? result = null;
+                AssemblyChartsList result = null;
                 // A non-success status returns null without logging the body, so callers cannot
                 // tell it apart from a transport error.
                 if (assemblyChartsList is not null && response.IsSuccessStatusCode)

@@ -13,7 +13,7 @@ namespace LormeDor.Plugin.Back.Excel.Excel
         /// </summary>
         public static (string Departament, string CorporationName) GetServerInfo()
         {
-            string? serverDepartamentGuid = GetServerGuid();
+            string serverDepartamentGuid = GetServerGuid();
             var allDepartments = EntityManager.INSTANCE.GetAll<DepartmentEntity>();
             var corporation = EntityManager.INSTANCE.GetSingleton<Corporation>();
             // A missing "admin" user falls through to the department search, which finds nothing.
@@ -36,7 +36,7 @@ namespace LormeDor.Plugin.Back.Excel.Excel
         /// Returns the id of the department named in admin's AssignedToDepartmentsText, or the
         /// corporation id for all-subdivision admins; any failure gives null.
         /// </summary>
-        private static string? GetServerGuid()
+        private static string GetServerGuid()
         {
             var allDepartments = EntityManager.INSTANCE.GetAll<DepartmentEntity>();
 
@@ -60,7 +60,7 @@ namespace LormeDor.Plugin.Back.Excel.Excel
                 }
                 return null;
             }
-            catch (Exception ex)
+            catch (Exception)
             {
                 return null;
             }

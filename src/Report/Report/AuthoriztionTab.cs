@@ -9,7 +9,7 @@ namespace LormeDor.Plugin.Back.Report.Report
         /// <summary>
         /// Whatever this id is used for, every instance of the tab returns this same constant.
         /// </summary>
-        private const string idPrefix = "SKExternalTerminalsTab";
+        private const string tabPageId = "SKExternalTerminalsTab";
 
         public AuthoriztionTab(string baseTabName) : base(baseTabName)
         {
@@ -29,7 +29,7 @@ namespace LormeDor.Plugin.Back.Report.Report
 
         public override string GetTabPageId()
         {
-            return idPrefix;
+            return tabPageId;
         }
 
         public override bool LoadData(UserControl control)
